@@ -153,8 +153,7 @@ public class CanvasManager_ : MonoBehaviour
 	//method used to double the coins if reward ad is watched
     public void Reward2x()
     {
-        // Called after LevelComplete has raised the mission count, so it uses the new count. On a
-        // first clear with reward 100, LevelComplete adds 100 and this adds 200.
-        PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins", 0) + missionManager_.mission_[missionManager_.missionindex].reward * (1 + PlayerPrefs.GetInt("Mission" + missionManager_.missionindex, 0)));
+        // Called after LevelComplete, so it adds again what LevelComplete paid and its rewards text shows.
+        PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins", 0) + int.Parse(rewards[missionManager_.mission_[missionManager_.missionindex].missionType].text));
     }
 }

@@ -60,9 +60,8 @@ namespace TalroDor.GeometryJump
         {
             PlayerPrefs.SetInt("Rate", 1);
             PlayerPrefs.SetFloat("RateGame", 1);
-            // The 5000 coins are paid only while the popup has been enabled fewer than three
-            // times.
-            if (PlayerPrefs.GetInt("EnableCount") < 3)
+            // The 5000 coins are paid from the third showing on, when RateBonus shows this button.
+            if (PlayerPrefs.GetInt("EnableCount") >= 3)
             {
                 PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") + 5000);
                 
