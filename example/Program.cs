@@ -59,6 +59,7 @@ public static class Program
                     FieldInfo field = c.GetType().GetField(w[2]);
                     if (field == null) continue;
                     field.SetValue(c, Value(w[3], field.FieldType));
+                    UnityPlayer.Step();
                     return "set " + c.GetType().Name + "." + w[2] + " = " + w[3];
                 }
                 return "no field " + w[2];
