@@ -14,17 +14,17 @@ public class adshandler : MonoBehaviour
     public void CacheInterstitialNew()
     {
         ready = true;
-        Debug.Log("ads: cache");
+        Debug.Log("ads: CacheInterstitialNew");
     }
 
     public void ShowVideoAdsAchievement()
     {
-        Show("video");
+        Show("ShowVideoAdsAchievement");
     }
 
     public void ShowAdsMainMenu()
     {
-        Show("main menu ad");
+        Show("ShowAdsMainMenu");
     }
 
     public bool HasVideoAdsAchievement()
@@ -34,7 +34,7 @@ public class adshandler : MonoBehaviour
 
     void Show(string what)
     {
-        Debug.Log(ready ? "ads: show " + what : "ads: no " + what + " ready");
+        Debug.Log("ads: " + what + (ready ? "" : ", none ready"));
         ready = false;
     }
 }
