@@ -34,7 +34,6 @@ namespace UnityEngine
     {
         public Collider collider { get; internal set; }
         public Transform transform => collider.transform;
-        public GameObject gameObject => collider.gameObject;
     }
 
     public static class Physics

@@ -160,11 +160,7 @@ namespace UnityEngine
         public Transform transform => gameObject.transform;
         internal bool destroyed;
 
-        public string tag
-        {
-            get { return gameObject.tag; }
-            set { gameObject.tag = value; }
-        }
+        public string tag => gameObject.tag;
 
         public T GetComponent<T>()
         {
