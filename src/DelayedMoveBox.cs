@@ -6,9 +6,15 @@ using UnityEngine;
 //used for boxes that start to fall a few seconds after being hit
 public class DelayedMoveBox : MonoBehaviour {
 
+    bool hit_;
+
 	void OnCollisionEnter (Collision col_) {
-        // Every collision starts its own 3-second wait before the body is added.
-        StartCoroutine("Move_");
+        // Only the first collision starts the 3-second wait before the body is added.
+        if (!hit_)
+        {
+            hit_ = true;
+            StartCoroutine("Move_");
+        }
 
 	}
 

@@ -274,8 +274,7 @@ public class MainMenu : MonoBehaviour {
         _audio.Play();
 
 		//open our facebook page in browser
-        Application.OpenURL("https://www.facebook.com/Example-Studio-000000000000000/" +
-            "\n");
+        Application.OpenURL("https://www.facebook.com/Example-Studio-000000000000000/");
 
 		//cash banner ad
         CasheAds();

@@ -479,6 +479,7 @@ public class JobTests
         Assert.True(Shown("Rate Us/Yes Special"));
         Run("call \"Rate Us\" OnClickedNever");
         Assert.Equal(-1, PlayerPrefs.GetInt("NUMOFLEVELPLAYED"));
+        Load(1);
         Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=com.example.cardriving", Run("call \"Rate Us\" OnClickedYesSpecial"));
         Assert.Equal(5000, PlayerPrefs.GetInt("Coins"));
         Assert.Equal(1, PlayerPrefs.GetInt("Rate"));

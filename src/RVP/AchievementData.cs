@@ -73,7 +73,7 @@ namespace RVP
 					skipBtn.gameObject.SetActive(true);
 				}
 
-				if(PlayerPrefs.GetInt("Gems", 0) < skipAmount && PlayerPrefs.GetFloat(achievementData.playerPref_) >= achievementData.achievementValue)
+				if(PlayerPrefs.GetInt("Gems", 0) < skipAmount && PlayerPrefs.GetFloat(achievementData.playerPref_) < achievementData.achievementValue)
 				{
 					skipBtn.interactable = false;
 				}

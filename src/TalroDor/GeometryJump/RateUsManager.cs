@@ -81,6 +81,7 @@ namespace TalroDor.GeometryJump
         {
             // Stored -1 means the next CheckIfPromptRateDialogue call saves 0.
             PlayerPrefs.SetInt("NUMOFLEVELPLAYED", -1);
+            gameObject.SetActive(false);
         }
 
         //PRIVATE_METHODS
