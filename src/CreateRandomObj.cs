@@ -15,7 +15,7 @@ public class CreateRandomObj : MonoBehaviour {
         // pos_[0] and pos_[1] are opposite corners of the spawn box, so pos_ needs at least two
         // entries.
         Vector3 myPos = new Vector3(Random.Range(pos_[0].x,pos_[1].x), Random.Range(pos_[0].y, pos_[1].y), Random.Range(pos_[0].z, pos_[1].z));
-        GameObject cloneObj = (GameObject)Instantiate(Obj_, myPos, transform.rotation);
+        GameObject cloneObj = Instantiate(Obj_, myPos, transform.rotation);
         // Activated so a disabled template in the scene can be used as Obj_.
         cloneObj.SetActive(true);
 	}

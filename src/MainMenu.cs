@@ -209,7 +209,7 @@ public class MainMenu : MonoBehaviour {
         PlayerPrefs.SetString("Mode", "Free");
 
 		//activate the loading screen
-        GameObject myLoadingScreen = (GameObject)Instantiate(Resources.Load("loading screen canvas")) as GameObject;
+        GameObject myLoadingScreen = Instantiate(Resources.Load("loading screen canvas")) as GameObject;
         //loading screen script is used to load free mode which is scene 3
         myLoadingScreen.SendMessage("LoadLevel", 3);//send msg to the loading screen script
     }
