@@ -2,13 +2,13 @@ using UnityEngine;
 
 public class Gravitytest : MonoBehaviour
 {
-    GameObject instance;
+    GameObject car;
 
     public bool check;
 
     void Awake()
     {
-        instance = GameObject.FindGameObjectWithTag("Car");
+        car = GameObject.FindGameObjectWithTag("Car");
     }
 
     // Update is called once per frame
